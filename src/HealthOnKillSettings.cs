@@ -5,6 +5,6 @@ namespace HealthOnKill
         public static HealthOnKillSettings Instance = new HealthOnKillSettings();
         public float HealthOnKillAmount = 20f;
         public float PlayerMultiplier = 1f, HeroMultiplier = 1f, AIMultiplier = 1f;
-        public bool friendlyOnly = false;
+        public bool friendlyOnly;
     }
 }
