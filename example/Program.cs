@@ -13,7 +13,7 @@ static class Program
         {
             Agent foe = new Agent { Team = 1, Health = 20 };
             AttackCollisionData collisionData = new AttackCollisionData();
-            new Mission().RegisterBlow(Agent.Main, foe, null, new Blow { InflictedDamage = int.Parse(damage), SelfInflictedDamage = -1 }, ref collisionData);
+            new Mission().RegisterBlow(Agent.Main, foe, null, new Blow { InflictedDamage = int.Parse(damage) }, ref collisionData);
             Console.WriteLine("damage {0}: foe {1}, player {2}", damage, foe.Health, Agent.Main.Health);
         }
     }

@@ -44,7 +44,7 @@ namespace HealthOnKill
         }
         private static bool BlowWillDoDamageToVictim(Agent attacker, Agent victim, Blow b, ref AttackCollisionData collisionData)
         {
-            return !collisionData.AttackBlockedWithShield && b.SelfInflictedDamage < 0 && attacker.IsEnemyOf(victim) && !victim.IsMount;
+            return !collisionData.AttackBlockedWithShield && b.SelfInflictedDamage <= 0 && attacker.IsEnemyOf(victim) && !victim.IsMount;
         }
     }
 

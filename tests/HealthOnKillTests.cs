@@ -15,7 +15,7 @@ public class HealthOnKillTests
     float Kill(Agent attacker, int damage = 20, bool blocked = false, bool mount = false)
     {
         AttackCollisionData data = new AttackCollisionData { AttackBlockedWithShield = blocked };
-        new Mission().RegisterBlow(attacker, new Agent { Team = 1, Health = 20, IsMount = mount }, null, new Blow { InflictedDamage = damage, SelfInflictedDamage = -1 }, ref data);
+        new Mission().RegisterBlow(attacker, new Agent { Team = 1, Health = 20, IsMount = mount }, null, new Blow { InflictedDamage = damage }, ref data);
         return attacker.Health;
     }
 
