@@ -3,7 +3,6 @@ using HarmonyLib;
 using System.Windows.Forms;
 using TaleWorlds.Engine;
 using TaleWorlds.MountAndBlade;
-using HealthOnKill;
 
 namespace HealthOnKill
 {
